@@ -30,7 +30,6 @@ namespace UnityEngine
             return current + way / distance * maxDistanceDelta;
         }
 
-        public override string ToString() => $"({x}, {y})";
     }
 
     public struct Vector3
@@ -48,7 +47,6 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
         public override bool Equals(object o) => o is Vector3 v && this == v;
         public override int GetHashCode() => (x, y, z).GetHashCode();
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 
     public struct Quaternion

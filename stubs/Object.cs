@@ -46,7 +46,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>()
         {
-            foreach (GameObject o in Engine.objects.ToArray())
+            foreach (GameObject o in Engine.objects)
             {
                 T found = o.activeInHierarchy ? o.GetComponent<T>() : default;
                 if (found != null)

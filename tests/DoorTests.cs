@@ -61,11 +61,7 @@ public class DoorTests : World
             "nextBtn", next, "Text", text, "sentences", new[] { "open" }, "bossAction", bossAction, "savePointB", savePointB,
             "transitionAnime", transition, "exitFrom", exitFrom, "goTo", goTo);
         Engine.Set(last, "box", last.GetComponent<BoxCollider2D>());
-        MoveTo(100);
-        Assert.Equal("鍵がかかっている。", text.text);
-        Press(KeyCode.Space);
-        Assert.False(ctrl.isEvent);
-        MoveTo(0);
+        Locked(100);
         gm.firstKey = true;
         MoveTo(100);
         Assert.True(Playing("door"));
@@ -75,11 +71,7 @@ public class DoorTests : World
         Engine.Run(1);
         Assert.False(ctrl.isEvent);
 
-        MoveTo(300);
-        Assert.Equal("鍵がかかっている。", text.text);
-        Press(KeyCode.Space);
-        Assert.False(ctrl.isEvent);
-        MoveTo(0);
+        Locked(300);
         gm.lastKey = true;
         MoveTo(300);
         Assert.Equal("open", Next());
@@ -91,5 +83,14 @@ public class DoorTests : World
         lastDoor.isPass = true;
         Engine.Frame();
         Assert.False(last.GetComponent<BoxCollider2D>());
+    }
+
+    void Locked(float x)
+    {
+        MoveTo(x);
+        Assert.Equal("鍵がかかっている。", text.text);
+        Press(KeyCode.Space);
+        Assert.False(ctrl.isEvent);
+        MoveTo(0);
     }
 }
