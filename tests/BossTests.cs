@@ -51,11 +51,6 @@ public class BossTests : World
         return boss;
     }
 
-    GameObject Field(BossMonsterScript boss, string name)
-    {
-        return (GameObject)typeof(BossMonsterScript).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(boss);
-    }
-
     [Fact]
     public void HidingSendsTheBossToTheNextDoorAndItLeavesThreeSecondsLater()
     {

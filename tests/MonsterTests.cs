@@ -43,7 +43,7 @@ public class MonsterTests : World
     public void ConductorChasesBelow3437WandersPastItAndBurnsToDropTheKey()
     {
         MonsterScript conductor = Flash(MonsterScript.Monster.isConductor, 3000);
-        GameObject key = (GameObject)typeof(MonsterScript).GetField("controllerKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(conductor);
+        GameObject key = Field(conductor, "controllerKey");
         MoveTo(3300);
         Engine.Run(0.5f);
         Assert.Equal(3050, conductor.transform.position.x, 2.0);

@@ -74,6 +74,12 @@ public abstract class World
         return c;
     }
 
+    // A private object field, as a scene holds it.
+    protected static GameObject Field(object target, string name)
+    {
+        return (GameObject)target.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(target);
+    }
+
     // A trigger box of the given width at x, as tall as the player.
     protected static T Trigger<T>(float x, float width, params object[] fields) where T : Component, new()
     {
