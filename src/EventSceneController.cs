@@ -129,6 +129,11 @@ public class EventSceneController : MonoBehaviour
         FindObjectOfType<AudioManager>().Play("turnBack");
             yield return new WaitForSeconds(1.3f);
 
+        // A slow sentence 3 is typed whole first, so two typings never append at once.
+        while (Text.text != sentences[index])
+        {
+            yield return null;
+        }
 
         Destroy(startImage);
         nextBtn.SetActive(false);

@@ -72,6 +72,21 @@ public class StoryTests : World
     }
 
     [Fact]
+    public void ALineFourSlowerThanTheImageTurnIsTypedWholeBeforeLineFive()
+    {
+        Game(0);
+        GameObject startImage = new GameObject("startImage");
+        startImage.AddComponent<Animator>();
+        Add<EventSceneController>("talk", "Text", text, "sentences", new[] { "1", "2", "3", "slow line", "5" }, "talkingSpeed", 0.5f,
+            "firstEvent", new GameObject("firstEvent"), "startImage", startImage, "changeImage", new GameObject("changeImage"), "nextBtn", next, "Player", player);
+        Next();
+        Next();
+        Next();
+        Engine.Run(5);
+        Assert.Equal("5", text.text);
+    }
+
+    [Fact]
     public void StagesOneAndTwoShowTheirObjectsAndLockDoorsThreeAndFour()
     {
         Game(0);
