@@ -61,7 +61,7 @@ public class memoScript : MonoBehaviour
     void Update()
     {
         // Disabling stops Update only. Unity still delivers trigger callbacks to a disabled
-        // component, so the first-touch read in OnTriggerEnter2D can still start.
+        // component, so the first-touch read in OnTriggerEnter2D checks enabled itself.
         if (gameManager.eventStage == 4)
         {
             gameObject.GetComponent<memoScript>().enabled = false;
@@ -122,8 +122,9 @@ public class memoScript : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // The first read needs no flashlight and switches the flashlight on itself.
-        if (other.CompareTag("Player") && !watched)
+        // The first read needs no flashlight and switches the flashlight on itself. A disabled
+        // note could not be closed, so it does not open.
+        if (other.CompareTag("Player") && !watched && enabled)
         {
             flashLigh.flashOn = true;
 

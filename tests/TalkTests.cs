@@ -86,6 +86,18 @@ public class TalkTests : World
     }
 
     [Fact]
+    public void AnUnreadMemoDoesNotOpenFromStageFour()
+    {
+        Game(4);
+        Trigger<memoScript>(100, 10, "Text", text, "sentences", new[] { "memo" }, "Player", player, "GameManager", gm.gameObject,
+            "space", Hidden("space"), "nextBtn", next, "flashLigh", flashLight);
+        Engine.Frame();
+        MoveTo(100);
+        Assert.False(ctrl.isEvent);
+        Assert.False(Playing("memo"));
+    }
+
+    [Fact]
     public void PhoneAnswersOnlyAfterTheRadioPanelAndEndsAtStageTwo()
     {
         Game(1);
