@@ -71,8 +71,8 @@ public class eventTextController : MonoBehaviour
 
     public void NextSentence()
     {
-        // After the last sentence, index stays on it. Clearing the text stops the match in Update,
-        // so the marker does not return.
+        // After the last sentence, index goes back to the first, so a later entry replays the whole
+        // talk. Clearing the text stops the match in Update, so the marker does not return.
         if (index < sentences.Length - 1)
         {
             index++;
@@ -85,6 +85,7 @@ public class eventTextController : MonoBehaviour
             player.isEvent = false;
             isIn = false;
             nextBtn.SetActive(false);
+            index = 0;
         }
     }
 
