@@ -78,7 +78,7 @@ public class bloodEvent : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D other)
     {
-        if (other.CompareTag("Player") == false)
+        if (other.CompareTag("Player"))
         {
 
             if (Input.GetKeyDown(KeyCode.Space) && watched)
@@ -118,8 +118,8 @@ public class bloodEvent : MonoBehaviour
         }
 
         // Checked after index increments, so the shock sound and shake start as the second
-        // sentence begins.
-        if (index == 1)
+        // sentence begins; isIn is cleared when the last one is dismissed, so they do not repeat.
+        if (index == 1 && isIn)
         {
            FindObjectOfType<AudioManager>().Play("shock");
             shake = true;
