@@ -51,6 +51,7 @@ public class BossMonsterScript : MonoBehaviour
            if(style == Style.BoosB)
             {
                 gameObject.SetActive(false);
+                return;
             }
         }
         if (!Player.isHide && !onFire)

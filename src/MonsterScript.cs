@@ -87,6 +87,7 @@ public class MonsterScript : MonoBehaviour
             {
                 transform.position = point;
                 gameObject.SetActive(false);
+                return;
             }
 
         }

@@ -39,12 +39,13 @@ public class lastBossScript : MonoBehaviour
     {
 
 
-        // On death, the boss returns to its start point and deactivates itself, which also stops
-        // this Update.
+        // On death, the boss returns to its start point and deactivates itself, which stops the
+        // next Updates; the return keeps it at that point in this one.
         if(save.dead&&savePoint!=null)
         {
             transform.position = point;
             gameObject.SetActive(false);
+            return;
         }
 
         // Chases at 126 units per second, about 2.1 units per frame at 60 fps.
