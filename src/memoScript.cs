@@ -201,12 +201,13 @@ public class memoScript : MonoBehaviour
         else
         {
             // Finishing marks the note watched, then reveals the monster and item if they are
-            // assigned.
+            // assigned. index goes back to 0, so a reread starts at the first sentence.
             Text.text = "";
             player.isEvent = false;
             reading = false;
             watched = true;
             nextBtn.SetActive(false);
+            index = 0;
 
             if(monster)
             {

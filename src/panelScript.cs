@@ -45,7 +45,7 @@ public class panelScript : MonoBehaviour
         {
             isIn = true;
             player.isEvent = true;
-            // index is never reset, so re-entering after A ends retypes its last line.
+            // index goes back to 0 when A ends, so re-entering after it replays A whole.
             StartCoroutine(Talk());
         }
 
@@ -144,6 +144,7 @@ public class panelScript : MonoBehaviour
             watched = true;
             isIn = false;
             nextBtn.SetActive(false);
+            index = 0;
         }
 
         // Checked after advancing, so index is the line now starting. With A as initialized, the

@@ -49,7 +49,7 @@ public class panelScriptB : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D other)
     {
-        // Neither watched nor index is reset, so re-entering after the end retypes C's last line.
+        // watched is not reset, and index goes back to 0 at the end, so re-entering replays C whole.
         if (other.CompareTag("Player") && !gameManager.controllerKey)
         {
             isIn = true;
@@ -115,6 +115,7 @@ public class panelScriptB : MonoBehaviour
             watched = true;
             isIn = false;
             nextBtn.SetActive(false);
+            index = 0;
             // hasMatch is set here; isMatch, which matchScript checks before a throw, is not.
             player.hasMatch = true;
             match.SetActive(true);
