@@ -91,7 +91,6 @@ public class TalkTests : World
         Game(4);
         Trigger<memoScript>(100, 10, "Text", text, "sentences", new[] { "memo" }, "Player", player, "GameManager", gm.gameObject,
             "space", Hidden("space"), "nextBtn", next, "flashLigh", flashLight);
-        Engine.Frame();
         MoveTo(100);
         Assert.False(ctrl.isEvent);
         Assert.False(Playing("memo"));
