@@ -2,7 +2,7 @@ using Cinemachine;
 using UnityEngine;
 using Xunit;
 
-// J13 boss.
+// Boss.
 public class BossTests : World
 {
     [Fact]

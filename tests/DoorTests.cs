@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J7 doors.
+// Doors.
 public class DoorTests : World
 {
     [Fact]

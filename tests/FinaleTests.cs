@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J14 finale.
+// Finale.
 public class FinaleTests : World
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J1 title menu, J2 opening story, J17 sounds.
+// Title menu, opening story, sounds.
 public class MenuTests : World
 {
     buttonScript menu;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J9 monsters.
+// Monsters.
 public class MonsterTests : World
 {
     saveScript save;

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Experimental.Rendering.Universal;
 using Xunit;
 
-// J4 walking and camera, J5 flashlight and lights, J12 matches.
+// Walking and camera, flashlight and lights, matches.
 public class PlayerTests : World
 {
     [Fact]

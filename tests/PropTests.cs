@@ -3,7 +3,7 @@ using TMPro;
 using UnityEngine;
 using Xunit;
 
-// J15 props, J16 text search.
+// Props, text search.
 public class PropTests : World
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J10 death and save points, J11 keys.
+// Death and save points, keys.
 public class SaveTests : World
 {
     [Fact]

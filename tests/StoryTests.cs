@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J3 waking up and the opening talk, J8 story stages.
+// Waking up and the opening talk, story stages.
 public class StoryTests : World
 {
     [Fact]

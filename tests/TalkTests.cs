@@ -2,7 +2,7 @@ using Cinemachine;
 using UnityEngine;
 using Xunit;
 
-// J6 talks on triggers.
+// Talks on triggers.
 public class TalkTests : World
 {
     [Fact]
