@@ -28,23 +28,23 @@ public class matchScript : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.R) && player.isMatch && !player.movie)
         {
             player.isMatch = false;
-            StartCoroutine(cg());
+            StartCoroutine(throwMatch());
             FindObjectOfType<AudioManager>().Play("throw");
         }
     }
 
-    IEnumerator cg()
+    IEnumerator throwMatch()
     {
         player.anime.SetBool("throw", true);
         // The match spawns 0.4 s into the throw animation.
         yield return new WaitForSeconds(0.4f);
-        ci();
+        spawnMatch();
         yield return new WaitForSeconds(0.4f);
         player.anime.SetBool("getMatch", false);
         player.anime.SetBool("throw", false);
     }
 
-    void ci()
+    void spawnMatch()
     {
 
         // Spawned with this object's rotation, not throwPoint's.
