@@ -25,7 +25,6 @@ public class MonsterScript : MonoBehaviour
     saveScript save0;
     Transform playerpos;
     CharacterController2D Player;
-    MonsterScript script;
     public SpriteRenderer sprite;
     bool arrival = false;
     bool playerIn = false;
@@ -54,7 +53,6 @@ public class MonsterScript : MonoBehaviour
         Player = player.GetComponent<CharacterController2D>();
         numX = this.transform.position.x;
         anime = GetComponent<Animator>();
-        script = gameObject.GetComponent<MonsterScript>();
     }
 
     void Update()
@@ -186,7 +184,7 @@ public class MonsterScript : MonoBehaviour
         if (collision.CompareTag("boss"))
         {
             anime.SetBool("dead", true);
-            script.enabled = false;
+            enabled = false;
         }
         // A match only affects a living conductor; dead is set first so repeat hits don't restart
         // the fire.

@@ -64,7 +64,7 @@ public class memoScript : MonoBehaviour
         // component, so the first-touch read in OnTriggerEnter2D checks enabled itself.
         if (gameManager.eventStage == 4)
         {
-            gameObject.GetComponent<memoScript>().enabled = false;
+            enabled = false;
         }
 
         // The prompt shows only when the flashlight covers the note, the player is inside, it was
