@@ -24,7 +24,7 @@ public class GoToDoor : MonoBehaviour
     [SerializeField] GameObject nextBtn;
     GameManager gameManager;
     GameObject player;
-    Rigidbody2D playerTransform;
+    Rigidbody2D playerRb;
     CharacterController2D controller2D;
     public bool isRocked;
     public TextMeshProUGUI Text;
@@ -37,7 +37,7 @@ public class GoToDoor : MonoBehaviour
     void Awake()
     {
         player = GameObject.FindGameObjectWithTag("Player");
-        playerTransform = player.GetComponent<Rigidbody2D>();
+        playerRb = player.GetComponent<Rigidbody2D>();
         controller2D = player.GetComponent<CharacterController2D>();
         gameManager = GameObject.FindGameObjectWithTag("gameManager").GetComponent<GameManager>();
     }
@@ -149,7 +149,7 @@ public class GoToDoor : MonoBehaviour
         FindObjectOfType<AudioManager>().Play("door");
         // Moves the Rigidbody2D's transform to playerX at the shared floor height; the player is
         // not locked by isEvent during this transition.
-        playerTransform.transform.position = new Vector3(playerX, -22.90768f, 0f);
+        playerRb.transform.position = new Vector3(playerX, -22.90768f, 0f);
         goTo.SetActive(true);
         transitionAnime.SetTrigger("star");
 
