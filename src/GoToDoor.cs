@@ -56,7 +56,7 @@ public class GoToDoor : MonoBehaviour
             // Only lastDoor and nomarl play the locked sound; the other styles show text silently.
             if (style == Door.lastDoor || style == Door.nomarl)
             {
-                player.GetComponent<CharacterController2D>().isEvent = true;
+                controller2D.isEvent = true;
                 FindObjectOfType<AudioManager>().Play("locked");
                 Text.text = "鍵がかかっている";
                 isIn = true;
@@ -65,7 +65,7 @@ public class GoToDoor : MonoBehaviour
         }
         if (other.CompareTag("Player") && isRocked && style == Door.thirdDoor)
         {
-            player.GetComponent<CharacterController2D>().isEvent = true;
+            controller2D.isEvent = true;
             FindObjectOfType<AudioManager>().Play("locked");
             Text.text = "ドアが開かない...";
             isIn = true;
@@ -74,21 +74,21 @@ public class GoToDoor : MonoBehaviour
         }
         if (other.CompareTag("Player") && isRocked && style == Door.fourDoor)
         {
-            player.GetComponent<CharacterController2D>().isEvent = true;
+            controller2D.isEvent = true;
             Text.text = "真っ暗で窓からは何も見えない";
             isIn = true;
             nextBtn.SetActive(true);
         }
         if (other.CompareTag("Player") && isRocked && style == Door.fiveDoor)
         {
-            player.GetComponent<CharacterController2D>().isEvent = true;
+            controller2D.isEvent = true;
             Text.text ="熱すぎて開けられない";
             isIn = true;
             nextBtn.SetActive(true);
         }
         if (other.CompareTag("Player") && isRocked && style == Door.firstDoor)
         {
-            player.GetComponent<CharacterController2D>().isEvent = true;
+            controller2D.isEvent = true;
             Text.text = "ドアが壊される前に、なんとかしないと...。";
             isIn = true;
             nextBtn.SetActive(true);
@@ -120,7 +120,7 @@ public class GoToDoor : MonoBehaviour
                 if (Input.GetKeyDown(KeyCode.Space))
                 {
                     Text.text = "";
-                    player.GetComponent<CharacterController2D>().isEvent = false;
+                    controller2D.isEvent = false;
                     nextBtn.SetActive(false);
                     isIn = false;
 
