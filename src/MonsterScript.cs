@@ -38,7 +38,7 @@ public class MonsterScript : MonoBehaviour
     }
     public Monster monsterN;
     public float speed;
-    float numX;
+    float wanderX;
     Animator anime;
     Vector2 point;
 
@@ -51,7 +51,7 @@ public class MonsterScript : MonoBehaviour
         playerpos = player.GetComponent<Transform>();
         sprite = GetComponent<SpriteRenderer>();
         Player = player.GetComponent<CharacterController2D>();
-        numX = this.transform.position.x;
+        wanderX = this.transform.position.x;
         anime = GetComponent<Animator>();
     }
 
@@ -129,11 +129,11 @@ public class MonsterScript : MonoBehaviour
                 firstContect = false;
                 
                 
-                if (numX - this.transform.position.x > 0)
+                if (wanderX - this.transform.position.x > 0)
                 {
                     sprite.flipX = true;
                 }
-                else if (numX - this.transform.position.x < 0)
+                else if (wanderX - this.transform.position.x < 0)
                 {
                     sprite.flipX = false;
                 }
@@ -142,12 +142,12 @@ public class MonsterScript : MonoBehaviour
                 // moves there at speed.
                 if (arrival)
                 {
-                    numX = Random.Range(2144f, 2724f);
+                    wanderX = Random.Range(2144f, 2724f);
                     arrival = false;
                 }
                 else
                 {
-                    Vector3 go = new Vector3(numX, this.transform.position.y, this.transform.position.z);
+                    Vector3 go = new Vector3(wanderX, this.transform.position.y, this.transform.position.z);
                     transform.position = Vector2.MoveTowards(transform.position, go, speed * Time.deltaTime);
                     // MoveTowards lands exactly on go once within one step, so this equality is
                     // reached.
