@@ -58,7 +58,7 @@ public class MonsterBScript : MonoBehaviour
         }
         if (flash)
         {
-            time += Time.deltaTime * 1f;
+            time += Time.deltaTime;
 
         }
         // After 0.5 s of light it flees to the player's mirror point across itself at 250 units/s;
