@@ -14,7 +14,7 @@ public class MonsterTests : World
         return monster;
     }
 
-    MonsterScript Flash(MonsterScript.Monster kind, float x)
+    MonsterScript MonsterOf(MonsterScript.Monster kind, float x)
     {
         Game(1);
         save = Add<saveScript>("savePoint");
@@ -25,7 +25,7 @@ public class MonsterTests : World
     [Fact]
     public void FlashMonsterComesOnlyWhileLitAndKillsWhenTouchedLit()
     {
-        MonsterScript monster = Flash(MonsterScript.Monster.isFlash, 100);
+        MonsterScript monster = MonsterOf(MonsterScript.Monster.isFlash, 100);
         Engine.Run(0.5f);
         Assert.Equal(100, monster.transform.position.x);
         flash.transform.position = new Vector3(100, 0);
@@ -42,7 +42,7 @@ public class MonsterTests : World
     [Fact]
     public void ConductorChasesBelow3437WandersPastItAndBurnsToDropTheKey()
     {
-        MonsterScript conductor = Flash(MonsterScript.Monster.isConductor, 3000);
+        MonsterScript conductor = MonsterOf(MonsterScript.Monster.isConductor, 3000);
         GameObject key = Field(conductor, "controllerKey");
         MoveTo(3300);
         Engine.Run(0.5f);
@@ -117,7 +117,7 @@ public class MonsterTests : World
     [Fact]
     public void FollowerChasesUntil3205AndTheMonsterSoundPlaysNearALivingMonster()
     {
-        MonsterScript conductor = Flash(MonsterScript.Monster.isConductor, 3000);
+        MonsterScript conductor = MonsterOf(MonsterScript.Monster.isConductor, 3000);
         GameObject fist = new GameObject("fist");
         FistFollow follow = Add<FistFollow>("follow", "player", player, "monster", fist, "monsterN", FistFollow.Monster.isConductor, "speed", 100f);
         Trigger<monsterSound>(0, 10, "monster", conductor);
